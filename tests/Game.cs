@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -27,6 +28,11 @@ static class Game
 		return output.ToString();
 	}
 
-	// The status line printed last.
-	public static string Screen(string output) => output.Split('\n', StringSplitOptions.RemoveEmptyEntries).Last(l => l.Contains(" | timeScale "));
+	// The status lines: the first at the start, then one after each command.
+	public static string[] Screens(string output) => output.Split('\n').Where(l => l.Contains(" | timeScale ")).ToArray();
+
+	// The kite's height on a status line.
+	public static float KiteY(string screen) => float.Parse(screen.Split("kite (")[1].Split(", ")[1].Split(')')[0], CultureInfo.InvariantCulture);
+
+	public static T Find<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
 }
