@@ -169,8 +169,7 @@ namespace UnityEngine
 	{
 		public bool isKinematic;
 		public float gravityScale = 1f;
-		public Vector2 velocity;
-		Vector2 force;
+		Vector2 velocity, force;
 
 		public void AddForce(Vector2 force)
 		{
