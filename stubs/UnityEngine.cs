@@ -43,14 +43,14 @@ namespace UnityEngine
 
 		public static T FindObjectOfType<T>() where T : Object => (T)FindObjectOfType(typeof(T));
 
-		public static Object FindObjectOfType(Type type) =>
-			GameObject.scene.Where(o => o.activeInHierarchy).SelectMany(o => o.components).FirstOrDefault(type.IsInstanceOfType);
+		public static Object FindObjectOfType(Type type) => GameObject.activeComponents.FirstOrDefault(type.IsInstanceOfType);
 	}
 
 	public class GameObject : Object
 	{
 		internal static List<GameObject> scene = new List<GameObject>();
 		internal List<Component> components = new List<Component>();
+		internal static IEnumerable<Component> activeComponents => scene.Where(o => o.activeInHierarchy).SelectMany(o => o.components);
 		public string tag;
 		public bool activeSelf { get; private set; } = true;
 		public Transform transform { get; }
@@ -417,8 +417,7 @@ namespace UnityEngine
 			}
 		}
 
-		static MonoBehaviour[] Scripts() =>
-			GameObject.scene.Where(o => o.activeInHierarchy).SelectMany(o => o.components).OfType<MonoBehaviour>().Where(s => s.enabled).ToArray();
+		static MonoBehaviour[] Scripts() => GameObject.activeComponents.OfType<MonoBehaviour>().Where(s => s.enabled).ToArray();
 
 		static void Send(string message)
 		{
