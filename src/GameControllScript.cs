@@ -48,11 +48,13 @@ public class GameControllScript : MonoBehaviour {
 		// Lives are read from HelperClass, not the local life field, which is only written here.
 		if (HelperClass.Lifes == 0) {
 
-			 StartCoroutine (waitGameOVer ());
+			if (!isGameOver) {
+				StartCoroutine (waitGameOVer ());
+			}
 				anim=GameObject.Find("Kiteobject");
 				anim.GetComponent<Animator>().enabled=false;
 			KiteScript.tiltbool=false;
-			
+			isGameOver = true;
 		} else if (KiteScript.groundvalue && GamePlayUI.nextstatus == true) {
 
 			Application.LoadLevel (Application.loadedLevel);
@@ -63,8 +65,6 @@ public class GameControllScript : MonoBehaviour {
 			DrawPhysicsLine.upforcebool=true;
 		}
 
-		isGameOver = true;
-		
 	}
 	
 	public void AddScore(int newScoreValue)

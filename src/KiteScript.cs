@@ -77,12 +77,12 @@ public class KiteScript : MonoBehaviour {
 		gameObject.transform.position = pos;		
 
 		// Exact float compare works because the clamp returns exactly -0.3 when the kite is pushed
-		// below it; this fires on every frame spent there.
+		// below it; this fires on every frame spent there, but takes a life only while the kite is not yet dead.
 		if (kitepos.y == -0.3f) {
-			isDead = true;
-			if (groundvalue) {
+			if (groundvalue && !isDead) {
 				gameController.DecreaseLife (lifevalue);
 			}
+			isDead = true;
 			GameControllScript.current.KiteGround ();
 			if (linebool) {
 				GameObject Line = GameObject.Find ("kite1");

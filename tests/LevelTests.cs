@@ -14,6 +14,9 @@ public class LevelTests
 		Assert.Contains("Life: 0 | kite (0.00, -0.30) | rivals kite2 kite3 kite4 kite5 | dialogs GameOver | volume 0 |", screens[11]);
 		Assert.Equal("KiteFlying | Score: 0 | Life: 3 | kite (0.00, 2.00) | rivals kite2 kite3 kite4 kite5 | dialogs | volume 1 | timeScale 1", screens[12]);
 		Assert.True(Game.KiteY(screens[14]) > 2.1f);
+		// Held down on the ground before a tap, the level does not restart, and only one life goes.
+		screens = Game.Screens(Game.Play("click MainMenu Play; axis Vertical -1; wait 0.05; axis Vertical 0; wait 0.1"));
+		Assert.Contains("Life: 2 | kite (0.00, -0.30) |", screens[^1]);
 	}
 
 	[Fact]
