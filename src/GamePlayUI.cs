@@ -36,6 +36,7 @@ public class GamePlayUI : MonoBehaviour {
 		DestroyhThreadLevel2.cutting = 0;
 		HelperClass.Lifes = 3;
 		HelperClass.Score = 0;
+		Time.timeScale = 1f;
 		Application.LoadLevel (Application.loadedLevel);
 		AudioListener.volume = 1;
 		KiteScript.groundvalue = true;
@@ -50,6 +51,7 @@ public class GamePlayUI : MonoBehaviour {
 		DestroyhThread.cut = 0;
 		DestroyhThreadLevel2.cutting = 0;
 		KiteScript.tiltbool=false;
+		Time.timeScale = 1f;
 		Application.LoadLevel (0);
 		KiteScript.groundvalue = true;
 	}
@@ -64,11 +66,12 @@ public class GamePlayUI : MonoBehaviour {
 		// from any other scene no level loads.
 		if (Application.loadedLevelName == "KiteFlying") {
 			AdsManager.SharedObject().ShowAdmobInterstitial();
+			Time.timeScale = 1f;
 			Application.LoadLevel (2);
 			
 		} else if (Application.loadedLevelName == "KiteFlying 1") {
 			AdsManager.SharedObject().ShowAdmobInterstitial();
-			
+			Time.timeScale = 1f;
 			Application.LoadLevel (3);
 		} 
 
@@ -78,6 +81,7 @@ public class GamePlayUI : MonoBehaviour {
 
 	public void Play(){
 		KiteScript.tiltbool=false;
+		Time.timeScale = 1f;
 		Application.LoadLevel(1);
 		AudioListener.volume=1;
 	}
@@ -125,6 +129,7 @@ public class GamePlayUI : MonoBehaviour {
 		HelperClass.Lifes = 3;
 		HelperClass.Score = 0;
 		AudioListener.volume = 1;
+		Time.timeScale = 1f;
 		Application.LoadLevel (1);
 	}
 

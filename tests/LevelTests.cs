@@ -47,6 +47,9 @@ public class LevelTests
 		Assert.Contains("Score: 5 | Life: 3 | kite (0.00, 2.00) | rivals kite3 kite4 kite5 | dialogs | volume 1 | timeScale 1", screens[^1]);
 		Assert.False(GameObject.Find("play"));
 		Assert.True(GameObject.Find("pause"));
+		// Leaving for the menu while paused lets the next level run.
+		screens = Game.Screens(Game.Play("click MainMenu Play; click GamePlayUI Pause; click GamePlayUI MianMenu; click MainMenu Play; hit kite1 kite2; wait 0.7"));
+		Assert.Contains("Score: 5 | Life: 3 | kite (0.00, 2.00) | rivals kite3 kite4 kite5 | dialogs | volume 1 | timeScale 1", screens[^1]);
 	}
 
 	[Fact]
