@@ -29,8 +29,8 @@ public class DestroyhThreadLevel2 : MonoBehaviour
 	private bool childrun=true;
 	private int lifevalue=1;
 	/// <summary>
-	/// Static and shared by every instance; DrawPhysicsLine lowers it to 0.1 for "KiteFlying 2",
-	/// and nothing shown resets it to 0.3 afterwards.
+	/// Static and shared by every instance; DrawPhysicsLine sets it to 0.3 for "KiteFlying 1" and
+	/// lowers it to 0.1 for "KiteFlying 2".
 	/// </summary>
 	public static float waitTime=0.3f;
 

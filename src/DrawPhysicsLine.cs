@@ -56,6 +56,7 @@ public class DrawPhysicsLine : MonoBehaviour
 			}
 			else if(Application.loadedLevelName=="KiteFlying 1")
 			{
+				DestroyhThreadLevel2.waitTime=0.3f;
 				kitobj.AddComponent<DestroyhThreadLevel2>();
 			}
 			else if(Application.loadedLevelName=="KiteFlying 2")
