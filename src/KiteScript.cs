@@ -77,7 +77,8 @@ public class KiteScript : MonoBehaviour {
 		gameObject.transform.position = pos;		
 
 		// Exact float compare works because the clamp returns exactly -0.3 when the kite is pushed
-		// below it; this fires on every frame spent there, but takes a life only while the kite is not yet dead.
+		// below it; this fires on every frame spent there, but takes a life only while the kite is
+		// not yet dead.
 		if (kitepos.y == -0.3f) {
 			if (groundvalue && !isDead) {
 				gameController.DecreaseLife (lifevalue);
