@@ -71,7 +71,7 @@ public class DrawPhysicsLine : MonoBehaviour
 			
 		}
 
-		rb = (GameObject.Find ("Kiteobject")).GetComponent<Rigidbody2D> ();
+		rb = GameObject.Find ("Kiteobject").GetComponent<Rigidbody2D> ();
 
 	}
 
@@ -118,7 +118,7 @@ public class DrawPhysicsLine : MonoBehaviour
 		line.SetVertexCount(2);
 		line.SetWidth(0.02f, 0.02f);
 		line.useWorldSpace = true;
-		Rigidbody rb = go.AddComponent<Rigidbody>() as Rigidbody;
+		go.AddComponent<Rigidbody>();
 
 	}
 
