@@ -60,7 +60,6 @@ public class KiteScript : MonoBehaviour {
 
 
 		kitepos = transform.position;
-		kitepos.y=transform.position.y;
 		transform.position = kitepos;
 		if(Input.anyKeyDown)
 		{
