@@ -49,7 +49,7 @@ public class GameControllScript : MonoBehaviour {
 		if (HelperClass.Lifes == 0) {
 
 			if (!isGameOver) {
-				StartCoroutine (waitGameOVer ());
+				StartCoroutine (waitGameOver ());
 			}
 				anim=GameObject.Find("Kiteobject");
 				anim.GetComponent<Animator>().enabled=false;
@@ -95,7 +95,7 @@ public class GameControllScript : MonoBehaviour {
 
 
 
-	IEnumerator waitGameOVer()
+	IEnumerator waitGameOver()
 	{
 		yield return new WaitForSeconds (1.5f);
 		gameOverDialog.SetActive (true);
