@@ -12,7 +12,7 @@ public class DrawPhysicsLine : MonoBehaviour
 	private CapsuleCollider capsule;
 	public Material material;
 	public string linename;
-	private GameObject gameobject;
+	private GameObject lineCollider;
 	private float timer;
 	private Rigidbody2D rb;
 	private float upForce=50f;
@@ -39,8 +39,8 @@ public class DrawPhysicsLine : MonoBehaviour
 		mousePos = rollobject.position;
 		line.SetPosition(0, mousePos);
 		startPos=mousePos;
-		gameobject= new GameObject("Collider");
-		gameobject.transform.parent=line.transform;
+		lineCollider= new GameObject("Collider");
+		lineCollider.transform.parent=line.transform;
 
 		StartCoroutine(wait());
 
@@ -125,7 +125,7 @@ public class DrawPhysicsLine : MonoBehaviour
 	IEnumerator wait()
 	{
 		yield return new WaitForSeconds (1.0f);
-		capsule = gameobject.AddComponent<CapsuleCollider>();
+		capsule = lineCollider.AddComponent<CapsuleCollider>();
 		capsule.radius=0.04f;
 		// Direction 2 is the Z axis, matching LookAt, which points local Z at the reel.
 		capsule.direction=2;
