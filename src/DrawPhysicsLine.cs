@@ -4,7 +4,7 @@ using System.Collections;
 public class DrawPhysicsLine : MonoBehaviour
 {
 	private LineRenderer line;
-	private Vector3 mousePos;
+	private Vector3 linePoint;
 	private Vector3 startPos;
 	private Vector3 endPos;
 	public Transform rollobject;
@@ -36,9 +36,9 @@ public class DrawPhysicsLine : MonoBehaviour
 		if(line==null)
 		{
 		createLine();
-		mousePos = rollobject.position;
-		line.SetPosition(0, mousePos);
-		startPos=mousePos;
+		linePoint = rollobject.position;
+		line.SetPosition(0, linePoint);
+		startPos=linePoint;
 		lineCollider= new GameObject("Collider");
 		lineCollider.transform.parent=line.transform;
 
@@ -98,14 +98,14 @@ public class DrawPhysicsLine : MonoBehaviour
 	{
 		if (line) {
 		
-		mousePos = target.position; 
+		linePoint = target.position; 
 		
-		line.SetPosition(1, mousePos);
-		endPos = mousePos;
+		line.SetPosition(1, linePoint);
+		endPos = linePoint;
 		}
 		if(!KiteScript.tiltbool)
 		{
-			mousePos.x=0;
+			linePoint.x=0;
 		}
 	}
 
