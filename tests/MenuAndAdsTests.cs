@@ -1,6 +1,6 @@
 using Xunit;
 
-public class JobTests
+public class MenuAndAdsTests
 {
 	[Fact]
 	public void MenuOpensInfoPlaysAndExits()
